@@ -3,6 +3,8 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Solredex.CC.DigitalHelper;
 using System.Windows.Controls.Primitives;
+using Solredex.CC.AppStaticHelper;
+using Solredex.CC.AppStaticHelper.WebServices;
 namespace Solredex.CC.CreateCarteUserControl
 {
     /// <summary>
@@ -32,12 +34,45 @@ namespace Solredex.CC.CreateCarteUserControl
 
         private void bnt_PickAccount_Click(object sender, RoutedEventArgs e)
         {
-
+            AccountService service = new AccountService();
+            this.txt_Account.Text = service.GetNewAccount(AppStaticData.CurrentUserInfo.AccountID.Value, AppStaticData.CurrentUserInfo.Token);
         }
 
         private void bnt_Submit_Click(object sender, RoutedEventArgs e)
         {
-
+            if (string.IsNullOrEmpty(this.txt_Account.Text))
+            {
+                MessageBox.Show("请先选择账号");
+                return;
+            }
+            if (string.IsNullOrEmpty(this.Password1.Password) || this.Password1.Password != this.Password2.Password)
+            {
+                MessageBox.Show("密码不能为空，两次输入的密码必须一致");
+                return;
+            }
+            if (!string.Equals(this.txt_VerificationCode.Text, this.m_RandomCode.Code, System.StringComparison.OrdinalIgnoreCase))
+            {
+                MessageBox.Show("验证码错误");
+                this.m_RandomCode.GetCode();
+                return;
+            }
+            AccountInfoModel info = new AccountInfoModel();
+            info.Account = this.txt_Account.Text;
+            info.RealName = this.txt_RealName.Text;
+            info.Sex = (bool)this.radio_nan.IsChecked ? "男" : "女";
+            info.Mobile = this.txt_Mobile.Text;
+            info.Email = this.txt_Email.Text;
+            info.CompanyName = this.txt_Companyname.Text;
+            AccountService service = new AccountService();
+            long id = service.CreateCarte(AppStaticData.CurrentUserInfo.AccountID.Value, AppStaticData.CurrentUserInfo.Token, info, this.Password1.Password);
+            if (id > 0)
+            {
+                MessageBox.Show("名片创建成功");
+            }
+            else
+            {
+                MessageBox.Show("该账号已被占用，请重新选择账号");
+            }
         }
 
         private void txt_Companyname_GotFocus(object sender, RoutedEventArgs e)

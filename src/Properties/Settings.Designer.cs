@@ -7,5 +7,14 @@ namespace Solredex.CC.CreateCarteUserControl.Properties {
         private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
 
         public static Settings Default { get { return defaultInstance; } }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8080")]
+        public string WebAddress {
+            get {
+                return ((string)(this["WebAddress"]));
+            }
+        }
     }
 }
