@@ -33,7 +33,12 @@ namespace Solredex.CC.CreateCarteUserControl
                     // child, so the page reloads and its state is lost.
                     System.Windows.Forms.WebBrowser webHost = new System.Windows.Forms.WebBrowser();
                     webHost.IsWebBrowserContextMenuEnabled = false;
+                    System.Windows.Forms.Control oldHost = this.GreateCard.Child;
                     this.GreateCard.Child = webHost;
+                    if (oldHost != null)
+                    {
+                        oldHost.Dispose();
+                    }
                     // The query carries the account id, identity, a fresh Guid as r, the token,
                     // and a herf address under the same WebAddress.
                     string url = AppStaticData.WebAddress + "/Register/Index?aci={0}&ac={1}&r={2}&lgr={3}&herf={4}";
