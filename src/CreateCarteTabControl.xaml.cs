@@ -50,9 +50,9 @@ namespace Solredex.CC.CreateCarteUserControl
 
                     // The page can call into the bridge only after it is set as
                     // ObjectForScripting; its CreateCarteEvent feeds the friend-card step.
-                    HtmlBridge htmlbrideg = new HtmlBridge();
-                    htmlbrideg.CreateCarteEvent += new HtmlBridge.CreateCarteDelegate(htmlbrideg_CreateCarteEvent);
-                    webHost.ObjectForScripting = htmlbrideg;
+                    HtmlBridge htmlBridge = new HtmlBridge();
+                    htmlBridge.CreateCarteEvent += new HtmlBridge.CreateCarteDelegate(htmlBridge_CreateCarteEvent);
+                    webHost.ObjectForScripting = htmlBridge;
 
                     break;
                 default:
@@ -98,15 +98,15 @@ namespace Solredex.CC.CreateCarteUserControl
             url = string.Format(url, AppStaticData.CurrentUserInfo.AccountID, AppStaticData.CurrentUserInfo.UserIdentity, Guid.NewGuid().ToString(), AppStaticData.CurrentUserInfo.Token, AppStaticData.WebAddress + "/Register/ClientRegister");
             webHost.Navigate(new Uri(url));
 
-            HtmlBridge htmlbrideg = new HtmlBridge();
-            htmlbrideg.CreateCarteEvent += new HtmlBridge.CreateCarteDelegate(htmlbrideg_CreateCarteEvent);
-            webHost.ObjectForScripting = htmlbrideg;
+            HtmlBridge htmlBridge = new HtmlBridge();
+            htmlBridge.CreateCarteEvent += new HtmlBridge.CreateCarteDelegate(htmlBridge_CreateCarteEvent);
+            webHost.ObjectForScripting = htmlBridge;
 
         }
         /// <summary>
         /// Runs when the page reports a created account; ids of zero or less are ignored.
         /// </summary>
-        void htmlbrideg_CreateCarteEvent(long id)
+        void htmlBridge_CreateCarteEvent(long id)
         {
             if(id>0)
             {
