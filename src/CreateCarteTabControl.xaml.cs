@@ -33,8 +33,8 @@ namespace Solredex.CC.CreateCarteUserControl
                     // child, so the page reloads and its state is lost.
                     System.Windows.Forms.WebBrowser webHost = new System.Windows.Forms.WebBrowser();
                     webHost.IsWebBrowserContextMenuEnabled = false;
-                    System.Windows.Forms.Control oldHost = this.GreateCard.Child;
-                    this.GreateCard.Child = webHost;
+                    System.Windows.Forms.Control oldHost = this.CreateCard.Child;
+                    this.CreateCard.Child = webHost;
                     if (oldHost != null)
                     {
                         oldHost.Dispose();
