@@ -117,11 +117,11 @@ namespace Solredex.CC.CreateCarteUserControl
             m_RandomCode.GetCode();
         }
 
-        private void check_verificatinoCode_Click(object sender, RoutedEventArgs e)
+        private void check_Agreement_Click(object sender, RoutedEventArgs e)
         {
             // IsChecked is a nullable bool; the cast throws if it is ever null, which only a
             // three-state box could yield.
-            if ((bool)this.check_verificatinoCode.IsChecked)
+            if ((bool)this.check_Agreement.IsChecked)
             {
                 // Submit follows the terms box: it is enabled only while the box is checked.
                 this.bnt_Submit.IsEnabled = true;
