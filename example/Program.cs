@@ -27,7 +27,7 @@ namespace Solredex.CC.Example
             UniformGrid grid = new UniformGrid { Columns = 3 };
             grid.Children.Add(new CreateCarteTabControl());
             grid.Children.Add(new CreateCarteControl());
-            grid.Children.Add(new ListBox { DisplayMemberPath = "RealName", ItemsSource = group.FriedList });
+            grid.Children.Add(new ListBox { DisplayMemberPath = "RealName", ItemsSource = group.FriendList });
             application.Run(new Window { Title = "创建名片示例", Width = 1200, Height = 600, Content = grid });
         }
     }

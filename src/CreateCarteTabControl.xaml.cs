@@ -129,7 +129,7 @@ namespace Solredex.CC.CreateCarteUserControl
                             model.AvatorImage = AppStaticData.DefaultAvatorImage;
                             model.CardImage = AppStaticData.DefaultCardImage;
                             model.LogoImage = AppStaticData.DefaultLogoImage;
-                            AppStaticData.GroupFriendList[0].FriedList.Add(model);
+                            AppStaticData.GroupFriendList[0].FriendList.Add(model);
                         }
                     }
                 }

@@ -10,6 +10,6 @@ namespace Solredex.CC.MainModel
         /// <summary>
         /// 分组中的名片
         /// </summary>
-        public ObservableCollection<AccountInfoModel> FriedList { get; } = new ObservableCollection<AccountInfoModel>();
+        public ObservableCollection<AccountInfoModel> FriendList { get; } = new ObservableCollection<AccountInfoModel>();
     }
 }
